@@ -254,6 +254,12 @@ namespace AnemometerApplication
             Application.DoEvents();
         }
 
+        // Live readings and erase replies
+        private void UpdateInvokeFunc(List<byte> packet)
+        {
+            ValueUpdate(packet.ToArray());
+        }
+
         // This event occurs when a report is sent to the HID class device
         private void usb_OnDataSend(object sender, EventArgs e)
         {

@@ -265,7 +265,9 @@ namespace AnemometerApplication
             // cannot be built without it.
             pfc.AddFontFile(Application.StartupPath + "/digifaw.ttf");
             // The display uses the first family in the loaded file, at 75 points.
-            Font ft = new Font(pfc.Families[0], (float)75);
+            // Mono's libgdiplus cannot measure or draw with a family from a private collection,
+            // so there the same family is taken by name from the installed fonts.
+            Font ft = Type.GetType("Mono.Runtime") == null ? new Font(pfc.Families[0], (float)75) : new Font(pfc.Families[0].Name, (float)75);
             labelWing.Font = ft;
 
             //语言
