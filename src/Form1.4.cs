@@ -176,7 +176,7 @@ namespace AnemometerApplication
 
         private void dataGridView_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            if (e.RowIndex > 0 && e.RowIndex < chart1.Series[0].Points.Count)
+            if (e.RowIndex >= 0 && e.RowIndex < chart1.Series[0].Points.Count)
             {
                 // Grid rows and chart points are matched by index, so the one point is removed
                 // from chart1 and from both chart3 series together.
