@@ -68,10 +68,12 @@ namespace UsbLibrary
         /// </summary>
         public void RegisterHandle(IntPtr handle)
         {
-            if (presenceTimer != null) return;
+            presenceTimer?.Dispose();
             presenceTimer = new System.Windows.Forms.Timer { Interval = 1000 };
             presenceTimer.Tick += (sender, e) => CheckDevicePresent();
             presenceTimer.Start();
+            Control window = Control.FromHandle(handle);
+            if (window != null) window.HandleDestroyed += (sender, e) => presenceTimer.Stop();
         }
 
         public void ParseMessages(ref Message m)
