@@ -137,6 +137,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
             base.OnMouseMove(e);
         }
 
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            // Mono puts a tooltip shown on a click right under the pointer; the pointer has not
+            // left the chart then, and the tooltip stays.
+            if (ClientRectangle.Contains(PointToClient(MousePosition))) return;
+            base.OnMouseLeave(e);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
