@@ -12,12 +12,6 @@ namespace AnemometerApplication.Tests
     /// <summary>Export, import, open and save of the grid as Excel files.</summary>
     public class FileTests
     {
-        private static void ReadStorage(Form1 form)
-        {
-            Click(form, "btRecode");
-            Assert.True(Pump(() => Get<Label>(form, "labelMark").Text == "Receive Successfully"));
-        }
-
         [Fact]
         public void ExportWritesTheRowsAndTheCompanyInformation()
         {

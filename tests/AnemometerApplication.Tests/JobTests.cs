@@ -14,12 +14,6 @@ namespace AnemometerApplication.Tests
     /// <summary>The jobs of the menus, the tool buttons, the charts and the grid.</summary>
     public class JobTests
     {
-        private static void ReadStorage(Form1 form)
-        {
-            Click(form, "btRecode");
-            Assert.True(Pump(() => Get<Label>(form, "labelMark").Text == "Receive Successfully"));
-        }
-
         private static string ToolTipText(ToolTip tip)
         {
             Control window = (Control)typeof(ToolTip).GetField("tooltip_window", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tip);

@@ -92,6 +92,13 @@ namespace AnemometerApplication.Tests
             else ((Button)item).PerformClick();
         }
 
+        /// <summary>Device Storage on the start page, until the records are in.</summary>
+        public static void ReadStorage(Form1 form)
+        {
+            Click(form, "btRecode");
+            Assert.True(Pump(() => Get<Label>(form, "labelMark").Text == "Receive Successfully"));
+        }
+
         /// <summary>Handles messages until the condition holds or the time is up.</summary>
         public static bool Pump(Func<bool> condition, int milliseconds = 5000)
         {
