@@ -137,6 +137,8 @@ namespace AnemometerApplication
             Date.Name = "Date";
             dataGridView.Columns.Insert(7, Date);
             Date.Selected = false;
+            // Mono refuses Selected on a column outside a grid, and its auto-size mode fails while
+            // columns are inserted, so both follow the inserts.
             dataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells;
             dataGridView.CellMouseClick += new DataGridViewCellMouseEventHandler(dataGridView_CellMouseClick);
             dataGridView.RowsAdded += new DataGridViewRowsAddedEventHandler(dataGridView_RowsAdded);
