@@ -122,7 +122,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 double position = PositionAt(ChartAreas[0], e.X);
                 if (cursor.IsUserEnabled) cursor.Position = position;
                 if (cursor.IsUserSelectionEnabled) cursor.SelectionStart = cursor.SelectionEnd = position;
-                Invalidate();
             }
             base.OnMouseDown(e);
         }
@@ -132,7 +131,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             if (ChartAreas.Count > 0 && e.Button == MouseButtons.Left && ChartAreas[0].CursorX.IsUserSelectionEnabled)
             {
                 ChartAreas[0].CursorX.SelectionEnd = PositionAt(ChartAreas[0], e.X);
-                Invalidate();
             }
             base.OnMouseMove(e);
         }
