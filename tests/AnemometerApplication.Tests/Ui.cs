@@ -112,11 +112,6 @@ namespace AnemometerApplication.Tests
             return true;
         }
 
-        public static void Wait(int milliseconds)
-        {
-            Pump(() => false, milliseconds);
-        }
-
         public static string TempFile(string name)
         {
             string folder = Path.Combine(Path.GetTempPath(), "anemometer-tests");
