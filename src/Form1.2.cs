@@ -672,19 +672,18 @@ namespace AnemometerApplication
                 valuestring = BytetostringS(val[15], val[14]);
                 data6 = Int32.Parse(valuestring);
 
+                // Flow per minute is speed times area in m²: 2.50 × 0.50 × 60 = 75.
+                data2 = data1 * data5 * 60;
                 switch (Unitv22)
                 {
                     case 0:
                         break;
                     case 1://ft²
-                        // Unit 1 turns the area from m² into ft² (1 m² = 10.7639 ft²) before flow
+                        // Unit 1 turns the area from m² into ft² (1 m² = 10.7639 ft²) after flow
                         // is computed from it.
                         data5 = data5 * 10.7639;
                         break;
                 }
-
-                // Flow per minute is speed times area: 2.50 × 0.50 × 60 = 75.
-                data2 = data1 * data5 * 60;
 
                 switch (Unitv22)
                 {
@@ -733,6 +732,7 @@ namespace AnemometerApplication
             valuestring = BytetostringS(val[31], val[30]);
             data6 = Int32.Parse(valuestring);
 
+            data2 = data1 * data5 * 60;
             switch (Unitv22)
             {
                 case 0:
@@ -741,8 +741,6 @@ namespace AnemometerApplication
                     data5 = data5 * 10.7639;
                     break;
             }
-
-            data2 = data1 * data5 * 60;
 
             switch (Unitv22)
             {
@@ -784,6 +782,7 @@ namespace AnemometerApplication
             valuestring = BytetostringS(val[47], val[46]);
             data6 = Int32.Parse(valuestring);
 
+            data2 = data1 * data5 * 60;
             switch (Unitv22)
             {
                 case 0:
@@ -792,8 +791,6 @@ namespace AnemometerApplication
                     data5 = data5 * 10.7639;
                     break;
             }
-
-            data2 = data1 * data5 * 60;
 
             switch (Unitv22)
             {
@@ -836,6 +833,7 @@ namespace AnemometerApplication
             valuestring = BytetostringS(val[63], val[62]);
             data6 = Int32.Parse(valuestring);
 
+            data2 = data1 * data5 * 60;
             switch (Unitv22)
             {
                 case 0:
@@ -844,8 +842,6 @@ namespace AnemometerApplication
                     data5 = data5 * 10.7639;
                     break;
             }
-
-            data2 = data1 * data5 * 60;
 
             switch (Unitv22)
             {
