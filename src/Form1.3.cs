@@ -22,7 +22,7 @@ namespace AnemometerApplication
                     chart1.ChartAreas[0].AxisX.ScaleView.Zoom(0, ZoomWidth);
                     chart3.ChartAreas[0].AxisX.ScaleView.Zoom(0, ZoomWidth);
                 }
-                else if (chart1.Series[0].Points.Count >= 20000 && ZoomWidth != 200)
+                else if (chart1.Series[0].Points.Count >= 20000 && chart1.Series[0].Points.Count < 40000 && ZoomWidth != 200)
                 {
                     ZoomWidth = 200;
                     chart1.ChartAreas[0].AxisX.ScaleView.Zoom(0, ZoomWidth);
@@ -295,7 +295,7 @@ namespace AnemometerApplication
                 int index = (int)this.chart3.ChartAreas[0].CursorX.Position;
                 toolTip2.Hide(this.chart3);
                 toolTip2.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Info;
-                if (index < this.chart3.Series[0].Points.Count)
+                if (index <= this.chart3.Series[0].Points.Count)
                 {
                     string strIndex = index.ToString();
                     // Positions are 1-based and Points is 0-based, hence index - 1. The humidity
@@ -332,7 +332,7 @@ namespace AnemometerApplication
                 int index = (int)this.chart1.ChartAreas[0].CursorX.Position;
                 toolTip1.Hide(this.chart1);
                 toolTip1.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Info;
-                if (index < this.chart1.Series[0].Points.Count)
+                if (index <= this.chart1.Series[0].Points.Count)
                 {
                     string strIndex = index.ToString();
                     // Position 1 is Points[0].
