@@ -456,6 +456,8 @@ namespace AnemometerApplication
             }
             catch (Exception EX)
             {
+                // Measuring stops as Stop does, so a failing send shows one message, not one a tick.
+                pictureBoxStop_Click(sender, e);
                 MessageBox.Show(EX.Message);
             }
         }
