@@ -176,6 +176,7 @@ namespace AnemometerApplication
                     if (table.Columns.Count > 8)
                     {
                         MessageBox.Show("Files that is error format or have been modified.");
+                        SaveFilePath = null;
                         progressBar1.Value = 0;
                         labelMark.Text = "";
                         sfdWord = null;
@@ -237,8 +238,9 @@ namespace AnemometerApplication
                 catch (Exception ex)
                 {
                     // Any failure in reading, checking or filling lands here; the grid may already
-                    // hold part of the new file.
+                    // hold part of the new file. The save target is dropped, so Save asks for a file.
                     MessageBox.Show(ex.Message);
+                    SaveFilePath = null;
                     progressBar1.Value = 0;
                     labelMark.Text = "";
                     sfdWord = null;
@@ -465,8 +467,15 @@ namespace AnemometerApplication
             {
                 this.UseWaitCursor = true;
                 Application.DoEvents();
-                excel.Export(table, bCompanyName, SaveFilePath);
-                tabControl1.TabPages[0].Text = SaveFiles;
+                try
+                {
+                    excel.Export(table, bCompanyName, SaveFilePath);
+                    tabControl1.TabPages[0].Text = SaveFiles;
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
                 this.UseWaitCursor = false;
             }
             else
@@ -705,7 +714,7 @@ namespace AnemometerApplication
                     Formabout.Text = "About";
                     Formabout.label1.Text = "Anemometer";
                     Formabout.label2.Text = "Copyright 2017-2019";
-                    Formabout.label3.Text = "Version: 1.0（Built 2017-08-01）";
+                    Formabout.label3.Text = "Version: 2.0（Built 2017-08-01）";
                     Formabout.buttonCloseAbout.Text = "Close";
                 }
                 else if (AnemometerApplication.Properties.Settings.Default.DefaultLanguage == "zh-CN")
@@ -713,7 +722,7 @@ namespace AnemometerApplication
                     Formabout.Text = "关于";
                     Formabout.label1.Text = "风速计";
                     Formabout.label2.Text = "所有权 2017-2019";
-                    Formabout.label3.Text = "版本: 1.0（建于 2017-08-01）";
+                    Formabout.label3.Text = "版本: 2.0（建于 2017-08-01）";
                     Formabout.buttonCloseAbout.Text = "关闭";
                 }
                 else if (AnemometerApplication.Properties.Settings.Default.DefaultLanguage == "zh-HK")
@@ -721,7 +730,7 @@ namespace AnemometerApplication
                     Formabout.Text = "關於";
                     Formabout.label1.Text = "風速計";
                     Formabout.label2.Text = "所有權 2017-2019";
-                    Formabout.label3.Text = "版本: 1.0（建於 2017-08-01）";
+                    Formabout.label3.Text = "版本: 2.0（建於 2017-08-01）";
                     Formabout.buttonCloseAbout.Text = "關閉";
                 }
                 Formabout.ShowDialog();
