@@ -226,6 +226,8 @@ namespace AnemometerApplication
             }
             dialog.Document = document;
             dialog.ShowDialog();
+            dialog.Dispose();
+            document.Dispose();
         }
 
         private void btprint_Click(object sender, EventArgs e)
@@ -274,6 +276,7 @@ namespace AnemometerApplication
                 // The target rectangle is 0.851 of the form width by twice its height: 851x1400
                 // for a 1000x700 form. The canvas is stretched to fill it.
                 graphics.DrawImage(bitmap, new System.Drawing.Rectangle(0, 0, (int) (0.851 * width), 2 * height));
+                bitmap.Dispose();
                 // This appears each time a page has been drawn, not when the printer finishes.
                 MessageBox.Show("Print Successfully.");
             }
@@ -299,6 +302,7 @@ namespace AnemometerApplication
                 bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
                 bitmap = this.ZoomImage(bitmap, (int) (2.583 * height), width);
                 graphics.DrawImage(bitmap, new System.Drawing.Rectangle(0, 0, (int) (0.851 * width), 2 * height));
+                bitmap.Dispose();
             }
             catch (Exception exception)
             {
