@@ -70,6 +70,7 @@ namespace AnemometerApplication.Tests
         public void AFileWithANinthColumnIsRefusedAndTheShownDataStays()
         {
             string file = TempFile("nine.xls");
+            string broken = TempFile("broken.xls");
             DataTable table = new DataTable();
             for (int i = 0; i < 9; i++) table.Columns.Add("c" + i);
             for (int r = 0; r < 3; r++) table.Rows.Add("1", "2", "3", "4", "5", "6", "7", "8", "9");
@@ -83,7 +84,26 @@ namespace AnemometerApplication.Tests
                     Assert.Equal("Files that is error format or have been modified.", dialogs.Texts[1]);
                 }
                 Assert.Equal(6, Get<DataGridView>(form, "dataGridView").RowCount);
+
+                // Save then asks for a file instead of writing over the refused one.
+                using (Dialogs dialogs = new Dialogs(Dialogs.Cancel))
+                {
+                    Click(form, "btSave");
+                    Assert.Single(dialogs.Texts);
+                }
+
+                // The same after a file that fails to load.
+                File.WriteAllText(broken, "not a workbook");
+                using (new Dialogs(Dialogs.FileName(broken), Dialogs.Ok))
+                    Click(form, "btImport");
+                using (Dialogs dialogs = new Dialogs(Dialogs.Cancel))
+                {
+                    Click(form, "btSave");
+                    Assert.Single(dialogs.Texts);
+                }
             });
+            Assert.Equal(9, new ExcelClass().Import(file).Columns.Count);
+            Assert.Equal("not a workbook", File.ReadAllText(broken));
         }
 
         [Fact]
@@ -107,8 +127,18 @@ namespace AnemometerApplication.Tests
                     Assert.Empty(dialogs.Texts);
                 }
                 Assert.Equal("saved.xls", tab.Text);
+                Assert.Equal(6, new ExcelClass().Import(file).Rows.Count);
+
+                // A file that can't be written says so, and the window stays usable. (Mono empties
+                // the file before it sees the lock.)
+                using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    Click(form, "btSave");
+                    Assert.Contains("Sharing violation", Assert.Single(dialogs.Texts));
+                }
+                Assert.False(form.UseWaitCursor);
             });
-            Assert.Equal(6, new ExcelClass().Import(file).Rows.Count);
         }
     }
 }

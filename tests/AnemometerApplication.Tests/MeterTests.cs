@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Xunit;
@@ -85,6 +86,38 @@ namespace AnemometerApplication.Tests
         }
 
         [Fact]
+        public void PastFortyThousandPointsTheZoomStaysAtOneHundred()
+        {
+            Run(null, form =>
+            {
+                Chart chart1 = Get<Chart>(form, "chart1");
+                for (int i = 0; i < 40000; i++) chart1.Series[0].Points.AddXY(i.ToString(), 1.0);
+                Call(form, "UpdateChart", 1.0, 1.0, 20.0, 50.0, "a");
+                Call(form, "UpdateChart", 1.0, 1.0, 20.0, 50.0, "b");
+                Assert.Equal(100, Get<int>(form, "ZoomWidth"));
+            });
+        }
+
+        [Fact]
+        public void AFailingSendStopsMeasuringAfterOneMessage()
+        {
+            string meter = Meter();
+            Run(meter, form =>
+            {
+                Click(form, "btMeasure");
+                Click(form, "btStartTimer");
+                File.WriteAllText(meter, "not a report");
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    Pump(() => false, 2500);
+                    Assert.Single(dialogs.Texts);
+                }
+                Assert.False(Get<Timer>(form, "timerSend").Enabled);
+                Assert.True(Get<Button>(form, "btStartTimer").Enabled);
+            });
+        }
+
+        [Fact]
         public void DeviceStorageFillsNumberedRowsAndAsksBeforeReplacingThem()
         {
             Run(Meter(), form =>
@@ -108,6 +141,22 @@ namespace AnemometerApplication.Tests
                 }
                 Assert.True(Pump(() => Text(form, "labelMark") == "Receive Successfully"));
                 Assert.Equal(6, grid.RowCount);
+            });
+        }
+
+        [Fact]
+        public void AStoredRecordInSquareFeetGetsItsFlowFromTheSquareMetres()
+        {
+            // hidpackets storage 2.5,0.5,1,25.3,48.2,100: 2.5 m/s over 0.5 m² is 75 m³/min, 2648.60 ft³/min.
+            string meter = TempFile("feet.txt");
+            File.WriteAllText(meter, "52 31 01 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 FA 00 32 00 00 00 01 02 FD 00 E2 01 64 00"
+                + string.Concat(Enumerable.Repeat(" 00", 32)));
+            Run(meter, form =>
+            {
+                ReadStorage(form);
+                DataGridViewRow row = Get<DataGridView>(form, "dataGridView").Rows[0];
+                Assert.StartsWith("2648.60", (string)row.Cells[1].Value);
+                Assert.Equal("5.38195FT²", row.Cells[4].Value);
             });
         }
 
