@@ -158,9 +158,7 @@ namespace AnemometerApplication
         // This event occurs when a report is recieved on the HID class device
         private void usb_OnDataRecieved(object sender, DataRecievedEventArgs args)
         {
-            byte[] RecvValues = args.data;
-
-            List<byte> listtemp =new List<byte>(RecvValues);
+            List<byte> listtemp =new List<byte>(args.data);
             // List<byte>.Remove(0) drops the first byte whose value is 0, wherever it sits, not
             // the element at index 0. All indexes below refer to what remains.
             listtemp.Remove(0);
@@ -452,7 +450,7 @@ namespace AnemometerApplication
                 // direction in 55..56.
                 Unitv4 = val[4];
                 string valuestring = BytetostringS(val[3], val[2]);
-                int valuepow = Int32.Parse(val[5].ToString());
+                int valuepow = val[5];
                 // The raw value is divided by ten to the exponent: 1234 with exponent 2 gives
                 // 12.34.
                 double value = float.Parse(valuestring) / (float)Math.Pow(10.0, valuepow);
@@ -460,7 +458,7 @@ namespace AnemometerApplication
 
                 Unitv38 = val[38];
                 valuestring = BytetostringU(val[37], val[36], val[35], val[34]);
-                valuepow = Int32.Parse(val[39].ToString());
+                valuepow = val[39];
                 double flowvalue = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
                 // The chart and grid get the flow with multiple 0. Only the big label below
                 // applies the X10/X100 divisor from byte 25.
@@ -478,7 +476,7 @@ namespace AnemometerApplication
 
                 Unitv22 = val[22];
                 valuestring = BytetostringU(val[21], val[20], val[19], val[18]);
-                valuepow = Int32.Parse(val[23].ToString());
+                valuepow = val[23];
                 double data5 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
                 valuestring = BytetostringS(val[56], val[55]);
                 int data6 = Int32.Parse(valuestring);
@@ -505,7 +503,7 @@ namespace AnemometerApplication
                     }
 
                     labelWing.Text = data1.ToString("F2");
-                    labelUnit.Text = UnitVel[(int)Unitv4];
+                    labelUnit.Text = UnitVel[Unitv4];
                     if (Properties.Settings.Default.DefaultLanguage == "en-US")
                     {
                         labelAreaTemp.Text = "Temperature / Humidity";
@@ -524,13 +522,13 @@ namespace AnemometerApplication
                         chart3.Series[0].Name = "溫度";
                         chart3.Series[1].Name = "濕度";
                     }
-                    labelArea.Text = data3.ToString("F1") + UnitTemp[(int)Unitv52];
-                    labelT.Text = UnitTemp[(int)Unitv52];
+                    labelArea.Text = data3.ToString("F1") + UnitTemp[Unitv52];
+                    labelT.Text = UnitTemp[Unitv52];
                     labelT.Hide();
                     labelAreaUnit.Text = data4.ToString("F1") + "%RH";
                     labelRH.Text = "%RH";
                     labelRH.Hide();
-                    chart1.ChartAreas[0].AxisY.Title = UnitVel[(int)Unitv4];
+                    chart1.ChartAreas[0].AxisY.Title = UnitVel[Unitv4];
                     labelx100.Text = "";
                     label3max.Text = "";
                 }
@@ -558,8 +556,8 @@ namespace AnemometerApplication
                     }
 
                     labelWing.Text = liangUnitsConver(flowvalue, Unitv38, val[25]).ToString("F1");
-                    labelUnit.Text = UnitFlow[(int)Unitv38];
-                    labelArea.Text = data5.ToString() + UnitArea[(int)Unitv22];
+                    labelUnit.Text = UnitFlow[Unitv38];
+                    labelArea.Text = data5.ToString() + UnitArea[Unitv22];
                     labelAreaUnit.Text = "";
                     switch (val[25])
                     {
@@ -574,12 +572,12 @@ namespace AnemometerApplication
                             break;
                     }
                     labelT.Hide();
-                    labelT.Text = UnitTemp[(int)Unitv52];
+                    labelT.Text = UnitTemp[Unitv52];
                     labelRH.Hide();
                     labelRH.Text = "%RH";
-                    chart1.ChartAreas[0].AxisY.Title = UnitFlow[(int)Unitv38];
+                    chart1.ChartAreas[0].AxisY.Title = UnitFlow[Unitv38];
                 }
-                chart3.ChartAreas[0].AxisY.Title = UnitTemp[(int)Unitv52] + "/" + labelRH.Text;
+                chart3.ChartAreas[0].AxisY.Title = UnitTemp[Unitv52] + "/" + labelRH.Text;
                 //风向
                 int directionvalue = 0;
                 // There are eight 45° sectors centred on 0, 45 … 315, and 338–359 wraps into
@@ -667,7 +665,7 @@ namespace AnemometerApplication
 
                 Unitv22 = val[8];
                 valuestring = BytetostringU(val[7], val[6], val[5], val[4]);
-                valuepow = Int32.Parse(val[9].ToString());
+                valuepow = val[9];
                 data5 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
                 valuestring = BytetostringS(val[15], val[14]);
                 data6 = Int32.Parse(valuestring);
@@ -727,7 +725,7 @@ namespace AnemometerApplication
 
             Unitv22 = val[24];
             valuestring = BytetostringU(val[23], val[22], val[21], val[20]);
-            valuepow = Int32.Parse(val[25].ToString());
+            valuepow = val[25];
             data5 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
             valuestring = BytetostringS(val[31], val[30]);
             data6 = Int32.Parse(valuestring);
@@ -777,7 +775,7 @@ namespace AnemometerApplication
 
             Unitv22 = val[40];
             valuestring = BytetostringU(val[39], val[38], val[37], val[36]);
-            valuepow = Int32.Parse(val[41].ToString());
+            valuepow = val[41];
             data5 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
             valuestring = BytetostringS(val[47], val[46]);
             data6 = Int32.Parse(valuestring);
@@ -828,7 +826,7 @@ namespace AnemometerApplication
 
             Unitv22 = val[56];
             valuestring = BytetostringU(val[55], val[54], val[53], val[52]);
-            valuepow = Int32.Parse(val[57].ToString());
+            valuepow = val[57];
             data5 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
             valuestring = BytetostringS(val[63], val[62]);
             data6 = Int32.Parse(valuestring);
@@ -955,8 +953,7 @@ namespace AnemometerApplication
         /// </summary>
         private string BytetostringS(Byte val1, Byte val2)
         {
-            string add = (Int32.Parse(val1.ToString()) * 256 + Int32.Parse(val2.ToString())).ToString();
-            return add;
+            return (val1 * 256 + val2).ToString();
         }
         /// <summary>
         /// The high byte is read as signed, which gives a two's-complement 16-bit value. For
@@ -964,17 +961,15 @@ namespace AnemometerApplication
         /// </summary>
         private string BytetoSignedstring(Byte val1, Byte val2)
         {
-            string add = ((sbyte)val1 * 256 + val2).ToString();
-            return add;
+            return ((sbyte)val1 * 256 + val2).ToString();
         }
         /// <summary>
         /// Big-endian 32-bit unsigned, with val1 highest: 0x00, 0x00, 0x01, 0xF4 gives 500.
         /// </summary>
         private string BytetostringU(Byte val1, Byte val2, Byte val3, Byte val4)
         {
-            UInt32 sum = (UInt32.Parse(val1.ToString()) << 24) + (UInt32.Parse(val2.ToString()) << 16) + (UInt32.Parse(val3.ToString()) << 8) + UInt32.Parse(val4.ToString());
-            string add = sum.ToString();
-            return add;
+            UInt32 sum = ((UInt32)val1 << 24) + ((UInt32)val2 << 16) + ((UInt32)val3 << 8) + val4;
+            return sum.ToString();
         }
 
 

@@ -149,7 +149,7 @@ namespace AnemometerApplication
                     // this file without a dialog.
                     SaveFilePath = sfdWord.FileName;
                     labelMark.Enabled = true;
-                    SaveFiles = Path.GetFileName(sfdWord.FileName).ToString();
+                    SaveFiles = Path.GetFileName(sfdWord.FileName);
                     tabControl1.TabPages[0].Text = SaveFiles;
                     // SaveFiles is reset here and set again only after the load succeeds.
                     SaveFiles = null;
@@ -231,7 +231,7 @@ namespace AnemometerApplication
                     chart3.ChartAreas[0].AxisX.ScaleView.Position = 1;
                     labelMark.Text = "";
                     progressBar1.Value = 0;
-                    SaveFiles = Path.GetFileName(sfdWord.FileName).ToString();
+                    SaveFiles = Path.GetFileName(sfdWord.FileName);
                     MessageBox.Show(sfdWord.FileName + " Import Successfully");
                     sfdWord = null;
                 }
@@ -270,7 +270,7 @@ namespace AnemometerApplication
                     excel.Export(table, bCompanyName, sfdWord.FileName);
                     // The tab title and SaveFilePath change only after Export returns, so a failed
                     // export keeps the previous save target.
-                    SaveFiles = Path.GetFileName(sfdWord.FileName).ToString();
+                    SaveFiles = Path.GetFileName(sfdWord.FileName);
                     tabControl1.TabPages[0].Text = SaveFiles; 
                     SaveFilePath = sfdWord.FileName;
                     MessageBox.Show("Export Successfully " + sfdWord.FileName);
@@ -490,7 +490,7 @@ namespace AnemometerApplication
                     try
                     {
                         excel.Export(table, bCompanyName, sfdWord.FileName);
-                        SaveFiles = Path.GetFileName(sfdWord.FileName).ToString();
+                        SaveFiles = Path.GetFileName(sfdWord.FileName);
                         tabControl1.TabPages[0].Text = SaveFiles;
                         SaveFilePath = sfdWord.FileName;
                         sfdWord = null;

@@ -322,18 +322,12 @@ namespace AnemometerApplication
             // into the chart cursor position and a point index, so it must stay numeric. Removing
             // rows does not renumber the remaining headers.
             dataGridView.Rows[RowIndex].HeaderCell.Value = (RowIndex + 1).ToString();
-            double SValue = Velocity;
-            dataGridView.Rows[RowIndex].Cells[0].Value = SValue.ToString("F2") + UnitVel[Unitv4];
-            SValue = Flow;
-            dataGridView.Rows[RowIndex].Cells[1].Value = SValue.ToString("F2") + UnitFlow[Unitv38];
-            SValue = T;
-            dataGridView.Rows[RowIndex].Cells[2].Value = SValue.ToString("F1") + UnitTemp[Unitv52];
-            SValue = RH;
-            dataGridView.Rows[RowIndex].Cells[3].Value = SValue.ToString("F1") + "%RH";
-            SValue = Area;
-            dataGridView.Rows[RowIndex].Cells[4].Value = SValue.ToString() + UnitArea[Unitv22];
-            SValue = Angle;
-            dataGridView.Rows[RowIndex].Cells[5].Value = Direction[DAngle] + SValue.ToString() + "°";
+            dataGridView.Rows[RowIndex].Cells[0].Value = Velocity.ToString("F2") + UnitVel[Unitv4];
+            dataGridView.Rows[RowIndex].Cells[1].Value = Flow.ToString("F2") + UnitFlow[Unitv38];
+            dataGridView.Rows[RowIndex].Cells[2].Value = T.ToString("F1") + UnitTemp[Unitv52];
+            dataGridView.Rows[RowIndex].Cells[3].Value = RH.ToString("F1") + "%RH";
+            dataGridView.Rows[RowIndex].Cells[4].Value = Area.ToString() + UnitArea[Unitv22];
+            dataGridView.Rows[RowIndex].Cells[5].Value = Direction[DAngle] + Angle.ToString() + "°";
             // Time and date are filled only once recording has started, that is, after
             // toolStripButtonRT_Click sets RecodeFlag.
             if (RecodeFlag)

@@ -262,7 +262,6 @@ namespace AnemometerApplication
         {
             try
             {
-                Graphics graphics = e.Graphics;
                 int width = base.Size.Width;
                 int height = base.Size.Height;
                 Bitmap bitmap = new Bitmap(width, height);
@@ -275,7 +274,7 @@ namespace AnemometerApplication
                 bitmap = this.ZoomImage(bitmap, (int) (2.283 * height), (int) (0.892 * width));
                 // The target rectangle is 0.851 of the form width by twice its height: 851x1400
                 // for a 1000x700 form. The canvas is stretched to fill it.
-                graphics.DrawImage(bitmap, new System.Drawing.Rectangle(0, 0, (int) (0.851 * width), 2 * height));
+                e.Graphics.DrawImage(bitmap, new System.Drawing.Rectangle(0, 0, (int) (0.851 * width), 2 * height));
                 bitmap.Dispose();
                 // This appears each time a page has been drawn, not when the printer finishes.
                 MessageBox.Show("Print Successfully.");
@@ -294,14 +293,13 @@ namespace AnemometerApplication
         {
             try
             {
-                Graphics graphics = e.Graphics;
                 int width = base.Size.Width;
                 int height = base.Size.Height;
                 Bitmap bitmap = new Bitmap(width, height);
                 this.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, width, height));
                 bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
                 bitmap = this.ZoomImage(bitmap, (int) (2.583 * height), width);
-                graphics.DrawImage(bitmap, new System.Drawing.Rectangle(0, 0, (int) (0.851 * width), 2 * height));
+                e.Graphics.DrawImage(bitmap, new System.Drawing.Rectangle(0, 0, (int) (0.851 * width), 2 * height));
                 bitmap.Dispose();
             }
             catch (Exception exception)
@@ -321,11 +319,10 @@ namespace AnemometerApplication
         {
             try
             {
-                System.Drawing.Image image = bitmap;
                 int width = 0;
                 int height = 0;
-                int sourceWidth = image.Width;
-                int sourceHeight = image.Height;
+                int sourceWidth = bitmap.Width;
+                int sourceHeight = bitmap.Height;
                 if ((sourceHeight > destHeight) || (sourceWidth > destWidth))
                 {
                     height = destHeight;
@@ -343,11 +340,11 @@ namespace AnemometerApplication
                 graphics.CompositingQuality = CompositingQuality.HighQuality;
                 graphics.SmoothingMode = SmoothingMode.HighQuality;
                 graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                graphics.DrawImage(image, new System.Drawing.Rectangle(10, 10, width, height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
+                graphics.DrawImage(bitmap, new System.Drawing.Rectangle(10, 10, width, height), 0, 0, bitmap.Width, bitmap.Height, GraphicsUnit.Pixel);
                 graphics.Dispose();
                 // On success the passed-in bitmap is disposed, so callers must use only the
                 // returned one. If an exception occurs, the original bitmap comes back instead.
-                image.Dispose();
+                bitmap.Dispose();
                 return result;
             }
             catch

@@ -267,7 +267,7 @@ namespace AnemometerApplication
             // The display uses the first family in the loaded file, at 75 points.
             // Mono's libgdiplus cannot measure or draw with a family from a private collection,
             // so there the same family is taken by name from the installed fonts.
-            Font ft = Type.GetType("Mono.Runtime") == null ? new Font(pfc.Families[0], (float)75) : new Font(pfc.Families[0].Name, (float)75);
+            Font ft = Type.GetType("Mono.Runtime") == null ? new Font(pfc.Families[0], 75) : new Font(pfc.Families[0].Name, 75);
             labelWing.Font = ft;
 
             //语言
@@ -325,40 +325,40 @@ namespace AnemometerApplication
             labelRH.Text = "";    // Humidity
 
             //Button
-            btStartTimer.BackgroundImage = (Image)Properties.Resources.start_gray;
+            btStartTimer.BackgroundImage = Properties.Resources.start_gray;
             btStartTimer.BackgroundImageLayout = ImageLayout.Zoom;
             btStartTimer.TextAlign = ContentAlignment.MiddleCenter;
             btStartTimer.Enabled = false;
-            btStop.BackgroundImage = (Image)Properties.Resources.stop_gray;
+            btStop.BackgroundImage = Properties.Resources.stop_gray;
             btStop.BackgroundImageLayout = ImageLayout.Zoom;
             btStop.TextAlign = ContentAlignment.MiddleRight;
             btStop.Enabled = false;
-            btImport.BackgroundImage = (Image)Properties.Resources.import;
+            btImport.BackgroundImage = Properties.Resources.import;
             btImport.BackgroundImageLayout = ImageLayout.Zoom;
             btImport.TextAlign = ContentAlignment.MiddleCenter;
             btImport.Enabled = true;
-            btExport.BackgroundImage = (Image)Properties.Resources.export_gray;
+            btExport.BackgroundImage = Properties.Resources.export_gray;
             btExport.BackgroundImageLayout = ImageLayout.Zoom;
             btExport.TextAlign = ContentAlignment.MiddleCenter;
             btExport.Enabled = false;
-            btConfig.BackgroundImage = (Image)Properties.Resources.config;
+            btConfig.BackgroundImage = Properties.Resources.config;
             btConfig.BackgroundImageLayout = ImageLayout.Zoom;
             btConfig.TextAlign = ContentAlignment.MiddleCenter;
             btConfig.Enabled = true;
-            btOpen.BackgroundImage = (Image)Properties.Resources.open;
+            btOpen.BackgroundImage = Properties.Resources.open;
             btOpen.BackgroundImageLayout = ImageLayout.Zoom;
             btOpen.TextAlign = ContentAlignment.MiddleRight;
-            btQuit.BackgroundImage = (Image)Properties.Resources.quit;
+            btQuit.BackgroundImage = Properties.Resources.quit;
             btQuit.BackgroundImageLayout = ImageLayout.Zoom;
             btQuit.TextAlign = ContentAlignment.MiddleRight;
             btQuit.Enabled = true;
-            btClear.BackgroundImage = (Image)Properties.Resources.clear;
+            btClear.BackgroundImage = Properties.Resources.clear;
             btClear.BackgroundImageLayout = ImageLayout.Zoom;
             btClear.TextAlign = ContentAlignment.MiddleCenter;
-            btClose.BackgroundImage = (Image)Properties.Resources.close;
+            btClose.BackgroundImage = Properties.Resources.close;
             btClose.BackgroundImageLayout = ImageLayout.Zoom;
             btClose.TextAlign = ContentAlignment.MiddleCenter;
-            btSave.BackgroundImage = (Image)Properties.Resources.save;
+            btSave.BackgroundImage = Properties.Resources.save;
             btSave.BackgroundImageLayout = ImageLayout.Zoom;
             btSave.TextAlign = ContentAlignment.MiddleRight;
 
@@ -377,7 +377,7 @@ namespace AnemometerApplication
             #endregion
 
             //读取配置文件
-            string StrFilePath = Environment.CurrentDirectory.ToString() + "\\Config.ini";//路径加文件名.ini
+            string StrFilePath = Environment.CurrentDirectory + "\\Config.ini";//路径加文件名.ini
             // Config.ini is looked up in the current directory, while the font above comes from
             // the startup path; the two can differ.
             if (File.Exists(StrFilePath))
