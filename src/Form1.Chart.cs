@@ -75,7 +75,7 @@ namespace AnemometerApplication
                         // wins, so the array order matters if one unit string contains another. A
                         // row matching no unit adds no point, so point positions can drift from
                         // row numbers.
-                        for (int i = 0; i < 5; i++)
+                        for (int i = 0; i < UnitVel.Length; i++)
                         {
                             if (L.Contains(UnitVel[i]))
                             {
@@ -113,7 +113,7 @@ namespace AnemometerApplication
                             T = row.Cells[6].Value.ToString();
                         }
                         string L = row.Cells[1].Value.ToString();
-                        for (int i = 0; i < 2; i++)
+                        for (int i = 0; i < UnitFlow.Length; i++)
                         {
                             // Same scheme as velocity: strip the unit, go to the base unit via
                             // liangUnitsConverToCMM, then convert to the display unit.
@@ -162,7 +162,7 @@ namespace AnemometerApplication
                         T = row.Cells[6].Value.ToString();
                     }
                     string L = row.Cells[2].Value.ToString();
-                    for (int i = 0; i < 2; i++)
+                    for (int i = 0; i < UnitTemp.Length; i++)
                     {
                         if (L.Contains(UnitTemp[i]))
                         {

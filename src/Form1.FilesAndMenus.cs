@@ -308,7 +308,7 @@ namespace AnemometerApplication
                 // the cases there must stay in the same order. A value carrying none of the five
                 // units adds no velocity point, but the row still goes on to temperature and
                 // humidity.
-                for (velocity = 0; velocity < 5; velocity++)
+                for (velocity = 0; velocity < UnitVel.Length; velocity++)
                 {
                     if (strVelocity.Contains(UnitVel[velocity]))
                     {
@@ -319,7 +319,7 @@ namespace AnemometerApplication
                     }
                 }
                 strTemp = dgr.Cells[2].Value.ToString();
-                for (temp = 0; temp < 2; temp++)
+                for (temp = 0; temp < UnitTemp.Length; temp++)
                 {
                     if (strTemp.Contains(UnitTemp[temp]))
                     {

@@ -206,7 +206,7 @@ namespace AnemometerApplication
                     if (Unitv6 == 0)
                     {
                         string SelectCellValue = dataGridView.Rows[e.RowIndex].Cells[0].Value.ToString();
-                        for (int I = 0; I < 5; I++)
+                        for (int I = 0; I < UnitVel.Length; I++)
                         {
                             // Cells store the formatted value with its unit appended. The unit is
                             // recovered by substring match, and the first listed unit that matches
@@ -224,7 +224,7 @@ namespace AnemometerApplication
                     else
                     {
                         string SelectCellValue = dataGridView.Rows[e.RowIndex].Cells[1].Value.ToString();
-                        for (int I = 0; I < 2; I++)
+                        for (int I = 0; I < UnitFlow.Length; I++)
                         {
                             if (SelectCellValue.Contains(UnitFlow[I]))
                             {
