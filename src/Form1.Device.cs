@@ -454,7 +454,7 @@ namespace AnemometerApplication
                 // The raw value is divided by ten to the exponent: 1234 with exponent 2 gives
                 // 12.34.
                 double value = float.Parse(valuestring) / (float)Math.Pow(10.0, valuepow);
-                double data1 = fanUnitsConver(value, Unitv4);
+                double speed = fanUnitsConver(value, Unitv4);
 
                 Unitv38 = val[38];
                 valuestring = BytetostringU(val[37], val[36], val[35], val[34]);
@@ -462,24 +462,24 @@ namespace AnemometerApplication
                 double flowvalue = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
                 // The chart and grid get the flow with multiple 0. Only the big label below
                 // applies the X10/X100 divisor from byte 25.
-                double data2 = liangUnitsConver(flowvalue, Unitv38, 0);
+                double flow = liangUnitsConver(flowvalue, Unitv38, 0);
 
                 Unitv52 = val[52];
                 valuestring = BytetoSignedstring(val[51], val[50]);
                 valuepow = 1;
                 value = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
-                double data3 = wenUnitsConver(value, Unitv52);
+                double temperature = wenUnitsConver(value, Unitv52);
 
                 valuestring = BytetostringS(val[54], val[53]);
                 valuepow = 1;
-                double data4 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
+                double humidity = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
 
                 Unitv22 = val[22];
                 valuestring = BytetostringU(val[21], val[20], val[19], val[18]);
                 valuepow = val[23];
-                double data5 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
+                double area = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
                 valuestring = BytetostringS(val[56], val[55]);
-                int data6 = Int32.Parse(valuestring);
+                int angle = Int32.Parse(valuestring);
 
                 Unitv6 = val[6];//档位
                 // Byte 6 selects the mode: 0 shows speed with temperature and humidity, and
@@ -502,7 +502,7 @@ namespace AnemometerApplication
                         chart1.Series[0].Name = "風速";
                     }
 
-                    labelWing.Text = data1.ToString("F2");
+                    labelWing.Text = speed.ToString("F2");
                     labelUnit.Text = UnitVel[Unitv4];
                     if (Properties.Settings.Default.DefaultLanguage == "en-US")
                     {
@@ -522,10 +522,10 @@ namespace AnemometerApplication
                         chart3.Series[0].Name = "溫度";
                         chart3.Series[1].Name = "濕度";
                     }
-                    labelArea.Text = data3.ToString("F1") + UnitTemp[Unitv52];
+                    labelArea.Text = temperature.ToString("F1") + UnitTemp[Unitv52];
                     labelT.Text = UnitTemp[Unitv52];
                     labelT.Hide();
-                    labelAreaUnit.Text = data4.ToString("F1") + "%RH";
+                    labelAreaUnit.Text = humidity.ToString("F1") + "%RH";
                     labelRH.Text = "%RH";
                     labelRH.Hide();
                     chart1.ChartAreas[0].AxisY.Title = UnitVel[Unitv4];
@@ -557,7 +557,7 @@ namespace AnemometerApplication
 
                     labelWing.Text = liangUnitsConver(flowvalue, Unitv38, val[25]).ToString("F1");
                     labelUnit.Text = UnitFlow[Unitv38];
-                    labelArea.Text = data5.ToString() + UnitArea[Unitv22];
+                    labelArea.Text = area.ToString() + UnitArea[Unitv22];
                     labelAreaUnit.Text = "";
                     switch (val[25])
                     {
@@ -583,43 +583,43 @@ namespace AnemometerApplication
                 // There are eight 45° sectors centred on 0, 45 … 315, and 338–359 wraps into
                 // sector 0. For example, 100° falls in sector 2. Values outside 0..359 keep sector
                 // 0.
-                if (((data6 >= 338) && (data6 < 360)) || ((data6 >= 0) && (data6 < 23)))
+                if (((angle >= 338) && (angle < 360)) || ((angle >= 0) && (angle < 23)))
                 {
                     directionvalue = 0;
                 }
-                else if ((data6 >= 23) && (data6 < 68))
+                else if ((angle >= 23) && (angle < 68))
                 {
                     directionvalue = 1;
                 }
-                else if ((data6 >= 68) && (data6 < 113))
+                else if ((angle >= 68) && (angle < 113))
                 {
                     directionvalue = 2;
                 }
-                else if ((data6 >= 113) && (data6 < 158))
+                else if ((angle >= 113) && (angle < 158))
                 {
                     directionvalue = 3;
                 }
-                else if ((data6 >= 158) && (data6 < 203))
+                else if ((angle >= 158) && (angle < 203))
                 {
                     directionvalue = 4;
                 }
-                else if ((data6 >= 203) && (data6 < 248))
+                else if ((angle >= 203) && (angle < 248))
                 {
                     directionvalue = 5;
                 }
-                else if ((data6 >= 248) && (data6 < 293))
+                else if ((angle >= 248) && (angle < 293))
                 {
                     directionvalue = 6;
                 }
-                else if ((data6 >= 293) && (data6 < 338))
+                else if ((angle >= 293) && (angle < 338))
                 {
                     directionvalue = 7;
                 }
-                labelAngle.Text = Direction[directionvalue] + data6.ToString() + "°";
+                labelAngle.Text = Direction[directionvalue] + angle.ToString() + "°";
                 //测量结果
                 string curtimestring = DateTime.Now.ToString("HH:mm:ss");
-                UpdateChart(data1, data2, data3, data4, curtimestring);
-                UpdateGridView(data1, data2, data3, data4, curtimestring, data5, data6);
+                UpdateChart(speed, flow, temperature, humidity, curtimestring);
+                UpdateGridView(speed, flow, temperature, humidity, curtimestring, area, angle);
             }
 
         }
@@ -631,11 +631,11 @@ namespace AnemometerApplication
             string valuestring;
             int valuepow;
             double value;
-            double data1, data2, data3, data4;
+            double speed, flow, temperature, humidity;
 
-            double data5;
-            int data6;
-            string date;
+            double area;
+            int angle;
+            string recordNumber;
             // Only the first packet of a download takes this branch, because its slot 1 holds the
             // total count rather than a reading. A count of 0 returns with First still true, so
             // the next packet is read as a header again.
@@ -653,25 +653,25 @@ namespace AnemometerApplication
                 value = float.Parse(valuestring) / (float)Math.Pow(10.0, 2);//保留2位小数
                 // Stored readings are always converted with unit 0, whatever unit the live display
                 // last used.
-                data1 = fanUnitsConver(value, 0);
+                speed = fanUnitsConver(value, 0);
 
                 valuestring = BytetoSignedstring(val[11], val[10]);
                 value = Double.Parse(valuestring) / Math.Pow(10.0, 1);//保留1位小数
-                data3 = wenUnitsConver(value, 0);
+                temperature = wenUnitsConver(value, 0);
 
                 valuestring = BytetostringS(val[13], val[12]);
                 value = Double.Parse(valuestring) / Math.Pow(10.0, 1);//保留1位小数
-                data4 = value;
+                humidity = value;
 
                 Unitv22 = val[8];
                 valuestring = BytetostringU(val[7], val[6], val[5], val[4]);
                 valuepow = val[9];
-                data5 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
+                area = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
                 valuestring = BytetostringS(val[15], val[14]);
-                data6 = Int32.Parse(valuestring);
+                angle = Int32.Parse(valuestring);
 
                 // Flow per minute is speed times area in m²: 2.50 × 0.50 × 60 = 75.
-                data2 = data1 * data5 * 60;
+                flow = speed * area * 60;
                 switch (Unitv22)
                 {
                     case 0:
@@ -679,7 +679,7 @@ namespace AnemometerApplication
                     case 1://ft²
                         // Unit 1 turns the area from m² into ft² (1 m² = 10.7639 ft²) after flow
                         // is computed from it.
-                        data5 = data5 * 10.7639;
+                        area = area * 10.7639;
                         break;
                 }
 
@@ -689,16 +689,16 @@ namespace AnemometerApplication
                         break;
                     case 1://ft²
                         // 35.3147 is the m³ to ft³ factor.
-                        data2 = data2 * 35.3147;
+                        flow = flow * 35.3147;
                         break;
                 }
                 // Slots past TotalNumber in the last packet are padding. Each slot checks the
                 // count, and the return skips the slots that remain.
                 if (CountNumber < TotalNumber)
                 {
-                    date = (CountNumber + 1).ToString();
-                    UpdateChart(data1, data2, data3, data4, date);
-                    UpdateGridView(data1, data2, data3, data4, "", data5, data6);
+                    recordNumber = (CountNumber + 1).ToString();
+                    UpdateChart(speed, flow, temperature, humidity, recordNumber);
+                    UpdateGridView(speed, flow, temperature, humidity, "", area, angle);
                     CountNumber += 1;
                     // Messages are pumped only while the visible rows of the grid are filling, so
                     // the first screen paints without slowing the rest of a long download.
@@ -713,30 +713,30 @@ namespace AnemometerApplication
             //第2组数据
             valuestring = BytetostringS(val[19], val[18]);
             value = float.Parse(valuestring) / (float)Math.Pow(10.0, 2);//保留2位小数
-            data1 = fanUnitsConver(value, 0);
+            speed = fanUnitsConver(value, 0);
 
             valuestring = BytetoSignedstring(val[27], val[26]);
             value = Double.Parse(valuestring) / Math.Pow(10.0, 1);//保留1位小数
-            data3 = wenUnitsConver(value, 0);
+            temperature = wenUnitsConver(value, 0);
 
             valuestring = BytetostringS(val[29], val[28]);
             value = Double.Parse(valuestring) / Math.Pow(10.0, 1);//保留1位小数
-            data4 = value;
+            humidity = value;
 
             Unitv22 = val[24];
             valuestring = BytetostringU(val[23], val[22], val[21], val[20]);
             valuepow = val[25];
-            data5 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
+            area = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
             valuestring = BytetostringS(val[31], val[30]);
-            data6 = Int32.Parse(valuestring);
+            angle = Int32.Parse(valuestring);
 
-            data2 = data1 * data5 * 60;
+            flow = speed * area * 60;
             switch (Unitv22)
             {
                 case 0:
                     break;
                 case 1://ft²
-                    data5 = data5 * 10.7639;
+                    area = area * 10.7639;
                     break;
             }
 
@@ -745,14 +745,14 @@ namespace AnemometerApplication
                 case 0:
                     break;
                 case 1://ft²
-                    data2 = data2 * 35.3147;
+                    flow = flow * 35.3147;
                     break;
             }
             if (CountNumber < TotalNumber)
             {
-                date = (CountNumber + 1).ToString();
-                UpdateChart(data1, data2, data3, data4, date);
-                UpdateGridView(data1, data2, data3, data4, "", data5, data6);
+                recordNumber = (CountNumber + 1).ToString();
+                UpdateChart(speed, flow, temperature, humidity, recordNumber);
+                UpdateGridView(speed, flow, temperature, humidity, "", area, angle);
                 CountNumber += 1;
                 if (CountNumber < dataGridView.Rows.GetRowCount(DataGridViewElementStates.Displayed)) Application.DoEvents();
             }
@@ -763,30 +763,30 @@ namespace AnemometerApplication
             //第3组数据
             valuestring = BytetostringS(val[35], val[34]);
             value = float.Parse(valuestring) / (float)Math.Pow(10.0, 2);//保留2位小数
-            data1 = fanUnitsConver(value, 0);
+            speed = fanUnitsConver(value, 0);
 
             valuestring = BytetoSignedstring(val[43], val[42]);
             value = Double.Parse(valuestring) / Math.Pow(10.0, 1);//保留1位小数
-            data3 = wenUnitsConver(value, 0);
+            temperature = wenUnitsConver(value, 0);
 
             valuestring = BytetostringS(val[45], val[44]);
             value = Double.Parse(valuestring) / Math.Pow(10.0, 1);//保留1位小数
-            data4 = value;
+            humidity = value;
 
             Unitv22 = val[40];
             valuestring = BytetostringU(val[39], val[38], val[37], val[36]);
             valuepow = val[41];
-            data5 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
+            area = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
             valuestring = BytetostringS(val[47], val[46]);
-            data6 = Int32.Parse(valuestring);
+            angle = Int32.Parse(valuestring);
 
-            data2 = data1 * data5 * 60;
+            flow = speed * area * 60;
             switch (Unitv22)
             {
                 case 0:
                     break;
                 case 1://ft²
-                    data5 = data5 * 10.7639;
+                    area = area * 10.7639;
                     break;
             }
 
@@ -795,14 +795,14 @@ namespace AnemometerApplication
                 case 0:
                     break;
                 case 1://ft²
-                    data2 = data2 * 35.3147;
+                    flow = flow * 35.3147;
                     break;
             }
             if (CountNumber < TotalNumber)
             {
-                date = (CountNumber + 1).ToString();
-                UpdateChart(data1, data2, data3, data4, date);
-                UpdateGridView(data1, data2, data3, data4, "", data5, data6);
+                recordNumber = (CountNumber + 1).ToString();
+                UpdateChart(speed, flow, temperature, humidity, recordNumber);
+                UpdateGridView(speed, flow, temperature, humidity, "", area, angle);
                 CountNumber += 1;
                 if (CountNumber < dataGridView.Rows.GetRowCount(DataGridViewElementStates.Displayed)) Application.DoEvents();
             }
@@ -814,30 +814,30 @@ namespace AnemometerApplication
             //第4组数据
             valuestring = BytetostringS(val[51], val[50]);
             value = float.Parse(valuestring) / (float)Math.Pow(10.0, 2);//保留2位小数
-            data1 = fanUnitsConver(value, 0);
+            speed = fanUnitsConver(value, 0);
 
             valuestring = BytetoSignedstring(val[59], val[58]);
             value = Double.Parse(valuestring) / Math.Pow(10.0, 1);//保留1位小数
-            data3 = wenUnitsConver(value, 0);
+            temperature = wenUnitsConver(value, 0);
 
             valuestring = BytetostringS(val[61], val[60]);
             value = Double.Parse(valuestring) / Math.Pow(10.0, 1);//保留1位小数
-            data4 = value;
+            humidity = value;
 
             Unitv22 = val[56];
             valuestring = BytetostringU(val[55], val[54], val[53], val[52]);
             valuepow = val[57];
-            data5 = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
+            area = Double.Parse(valuestring) / Math.Pow(10.0, valuepow);
             valuestring = BytetostringS(val[63], val[62]);
-            data6 = Int32.Parse(valuestring);
+            angle = Int32.Parse(valuestring);
 
-            data2 = data1 * data5 * 60;
+            flow = speed * area * 60;
             switch (Unitv22)
             {
                 case 0:
                     break;
                 case 1://ft²
-                    data5 = data5 * 10.7639;
+                    area = area * 10.7639;
                     break;
             }
 
@@ -846,14 +846,14 @@ namespace AnemometerApplication
                 case 0:
                     break;
                 case 1://ft²
-                    data2 = data2 * 35.3147;
+                    flow = flow * 35.3147;
                     break;
             }
             if (CountNumber < TotalNumber)
             {
-                date = (CountNumber + 1).ToString();
-                UpdateChart(data1, data2, data3, data4, date);
-                UpdateGridView(data1, data2, data3, data4, "", data5, data6);
+                recordNumber = (CountNumber + 1).ToString();
+                UpdateChart(speed, flow, temperature, humidity, recordNumber);
+                UpdateGridView(speed, flow, temperature, humidity, "", area, angle);
                 CountNumber += 1;
                 if (CountNumber < dataGridView.Rows.GetRowCount(DataGridViewElementStates.Displayed)) Application.DoEvents();
             }

@@ -262,12 +262,12 @@ namespace AnemometerApplication
                 if (Position2 <= chart1.Series[0].Points.Count)
                 {
                     string Index = Position2.ToString();
-                    string YVelue = string.Format("{0:F2}", chart1.Series[0].Points[Position2 - 1].YValues[0]);
+                    string YValue = string.Format("{0:F2}", chart1.Series[0].Points[Position2 - 1].YValues[0]);
                     // Tooltips are shown only for the three supported language settings. Any other
                     // setting shows none.
-                    if(Properties.Settings.Default.DefaultLanguage == "zh-CN") toolTip1.Show("Y: " + YVelue + "\r\n序号: " + Index, chart1, 1000);
-                    else if (Properties.Settings.Default.DefaultLanguage == "zh-HK") toolTip1.Show("Y: " + YVelue + "\r\n序號: " + Index, chart1, 1000);
-                    else if (Properties.Settings.Default.DefaultLanguage == "en-US") toolTip1.Show("Y: " + YVelue + "\r\nIndex: " + Index, chart1, 1000);
+                    if(Properties.Settings.Default.DefaultLanguage == "zh-CN") toolTip1.Show("Y: " + YValue + "\r\n序号: " + Index, chart1, 1000);
+                    else if (Properties.Settings.Default.DefaultLanguage == "zh-HK") toolTip1.Show("Y: " + YValue + "\r\n序號: " + Index, chart1, 1000);
+                    else if (Properties.Settings.Default.DefaultLanguage == "en-US") toolTip1.Show("Y: " + YValue + "\r\nIndex: " + Index, chart1, 1000);
                 }
                 chart3.ChartAreas[0].CursorX.Position = double.Parse(dataGridView.Rows[e.RowIndex].HeaderCell.Value.ToString());
                 Double Position3 = chart3.ChartAreas[0].AxisX.ScaleView.Position;

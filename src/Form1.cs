@@ -192,11 +192,11 @@ namespace AnemometerApplication
             menuStrip1.Height = panel4.Height;
 
             //Panel
-            int temp1 = 40;
+            int bottomMargin = 40;
             panel3.Width = this.Width;
-            // temp1 is subtracted in each height below so panel3, panel2 and panelStart all stop
-            // at the same line above the bottom edge.
-            panel3.Location = new Point(0, this.Height - panel3.Height - temp1);
+            // bottomMargin is subtracted in each height below so panel3, panel2 and panelStart all
+            // stop at the same line above the bottom edge.
+            panel3.Location = new Point(0, this.Height - panel3.Height - bottomMargin);
             
             //Panel1
             panel1.Width = this.Width;
@@ -205,7 +205,7 @@ namespace AnemometerApplication
             //display
             panelDisplay.Location = new Point(0, panel4.Height + panel1.Height);
             //chart
-            chart1.Height = (this.Height - panel4.Height - panel1.Height - panelDisplay.Height - panel3.Height - temp1) / 2;
+            chart1.Height = (this.Height - panel4.Height - panel1.Height - panelDisplay.Height - panel3.Height - bottomMargin) / 2;
             chart1.Width = panelDisplay.Width;
             chart1.Location = new Point(0, panelDisplay.Location.Y + panelDisplay.Height);
             checkBoxZoom1.Location = new Point(10, chart1.Location.Y + 5);
@@ -221,7 +221,7 @@ namespace AnemometerApplication
 
             //panel2
             panel2.Width = this.Width - chart1.Width;
-            panel2.Height = this.Height - panel1.Height - panel4.Height - panel3.Height - temp1;
+            panel2.Height = this.Height - panel1.Height - panel4.Height - panel3.Height - bottomMargin;
             panel2.Location = new Point(panelDisplay.Width, panelDisplay.Location.Y);
             //dataGridView
             tabControl1.Width = panel2.Width - 50;
@@ -234,7 +234,7 @@ namespace AnemometerApplication
             dataGridView.Location = new Point(0, 0);
             
             //panelStart
-            panelStart.Size = new Size(this.Width, this.Height - panel4.Height - panel3.Height - temp1);
+            panelStart.Size = new Size(this.Width, this.Height - panel4.Height - panel3.Height - bottomMargin);
             panelStart.Location = new Point(0, panel4.Height);
         }
 
