@@ -5,9 +5,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace AnemometerApplication
 {
-    /// <summary>
-    /// Represents the Form1 class.
-    /// </summary>
     public partial class Form1 : Form
     {
         private void UpdateChart(double Vel, double Flow, double T, double RH, string X)

@@ -169,8 +169,8 @@ namespace AnemometerApplication
                 if (Firsttemp) 
                 {
                     Firsttemp = false;
-                    // The first stored packet carries the record count big-endian in bytes 2..3,
-                    // e.g. 0x00,0x0A gives 10. ReadRecode resets Firsttemp, so each download reads
+                    // The first stored packet carries the record count low byte first in bytes 2..3,
+                    // e.g. 0x0A,0x00 gives 10. ReadRecode resets Firsttemp, so each download reads
                     // the count once.
                     TotalNumber = int.Parse(BytetostringS(listtemp[3], listtemp[2]));
                 }
@@ -444,7 +444,7 @@ namespace AnemometerApplication
                         break;
                 }
 
-                // Live layout, all big-endian: speed in 2..3 with its unit in 4 and exponent in 5,
+                // Live layout, all low byte first: speed in 2..3 with its unit in 4 and exponent in 5,
                 // area in 18..21 with unit 22 and exponent 23, flow in 34..37 with unit 38 and
                 // exponent 39, temperature signed in 50..51 with unit 52, humidity in 53..54,
                 // direction in 55..56.
