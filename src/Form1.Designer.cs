@@ -169,7 +169,7 @@ namespace AnemometerApplication
             this.toolStripMenuItem2.Click += new EventHandler(this.toolStripMenuItem2_Click);
             this.settingtToolStripMenuItem.Name = "settingtToolStripMenuItem";
             this.settingtToolStripMenuItem.Text = "Company's Information";
-            this.settingtToolStripMenuItem.Click += new EventHandler(this.toolStripMenuItem3_Click);
+            this.settingtToolStripMenuItem.Click += new EventHandler(this.settingtToolStripMenuItem_Click);
             this.langToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 this.toolStripMenuItemEnglish,
                 this.toolStripMenuItemChinese,
@@ -219,17 +219,17 @@ namespace AnemometerApplication
             this.btStartTimer.Name = "btStartTimer";
             this.btStartTimer.Size = new Size(80, 52);
             this.btStartTimer.Text = "Start";
-            this.btStartTimer.Click += new EventHandler(this.toolStripButtonRT_Click);
+            this.btStartTimer.Click += new EventHandler(this.btStartTimer_Click);
             this.btStop.Location = new Point(90, 4);
             this.btStop.Name = "btStop";
             this.btStop.Size = new Size(80, 52);
             this.btStop.Text = "Stop";
-            this.btStop.Click += new EventHandler(this.pictureBoxStop_Click);
+            this.btStop.Click += new EventHandler(this.btStop_Click);
             this.btOpen.Location = new Point(175, 4);
             this.btOpen.Name = "btOpen";
             this.btOpen.Size = new Size(80, 52);
             this.btOpen.Text = "Open";
-            this.btOpen.Click += new EventHandler(this.pictureBoxOpen_Click);
+            this.btOpen.Click += new EventHandler(this.btOpen_Click);
             this.btSave.Location = new Point(260, 4);
             this.btSave.Name = "btSave";
             this.btSave.Size = new Size(80, 52);
@@ -239,22 +239,22 @@ namespace AnemometerApplication
             this.btImport.Name = "btImport";
             this.btImport.Size = new Size(80, 52);
             this.btImport.Text = "Import";
-            this.btImport.Click += new EventHandler(this.pictureBoxImport_Click);
+            this.btImport.Click += new EventHandler(this.btImport_Click);
             this.btExport.Location = new Point(430, 4);
             this.btExport.Name = "btExport";
             this.btExport.Size = new Size(80, 52);
             this.btExport.Text = "Export";
-            this.btExport.Click += new EventHandler(this.pictureBoxExport_Click);
+            this.btExport.Click += new EventHandler(this.btExport_Click);
             this.btConfig.Location = new Point(515, 4);
             this.btConfig.Name = "btConfig";
             this.btConfig.Size = new Size(80, 52);
             this.btConfig.Text = "Config";
-            this.btConfig.Click += new EventHandler(this.pictureBoxConfig_Click);
+            this.btConfig.Click += new EventHandler(this.btConfig_Click);
             this.btClear.Location = new Point(600, 4);
             this.btClear.Name = "btClear";
             this.btClear.Size = new Size(80, 52);
             this.btClear.Text = "Clear";
-            this.btClear.Click += new EventHandler(this.pictureBoxClear_Click);
+            this.btClear.Click += new EventHandler(this.btClear_Click);
             this.btClose.Location = new Point(685, 4);
             this.btClose.Name = "btClose";
             this.btClose.Size = new Size(160, 52);
@@ -263,7 +263,7 @@ namespace AnemometerApplication
             this.btQuit.Name = "btQuit";
             this.btQuit.Size = new Size(80, 52);
             this.btQuit.Text = "Quit";
-            this.btQuit.Click += new EventHandler(this.pictureBoxQuit_Click);
+            this.btQuit.Click += new EventHandler(this.btQuit_Click);
             //
             // panelDisplay: the big readings
             //

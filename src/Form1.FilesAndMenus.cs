@@ -18,7 +18,7 @@ namespace AnemometerApplication
         /// <summary>
         /// 公司信息
         /// </summary>        
-        private void pictureBoxConfig_Click(object sender, EventArgs e)
+        private void btConfig_Click(object sender, EventArgs e)
         {
             // A closed modal dialog is hidden rather than disposed, so later clicks take the else
             // branch. They reuse the same form and only refresh its captions. FormClosing is
@@ -114,7 +114,7 @@ namespace AnemometerApplication
         /// <summary>
         /// 导出
         /// </summary>
-        private void pictureBoxExport_Click(object sender, EventArgs e)
+        private void btExport_Click(object sender, EventArgs e)
         {
             FilterName = "Excel(*.xls)|*.xls";
             ExportFunc();
@@ -122,7 +122,7 @@ namespace AnemometerApplication
         /// <summary>
         /// 导入
         /// </summary>
-        private void pictureBoxImport_Click(object sender, EventArgs e)
+        private void btImport_Click(object sender, EventArgs e)
         {
             FilterName = "Excel(*.xls)|*.xls";
             ImportFunc();
@@ -437,14 +437,14 @@ namespace AnemometerApplication
         {
             Process.Start("explorer.exe", "::{20D04FE0-3AEA-1069-A2D8-08002B30309D}");
         }
-        private void pictureBoxOpen_Click(object sender, EventArgs e)
+        private void btOpen_Click(object sender, EventArgs e)
         {
             // The .ane choice goes through the same excel.Import call as .xls, so both kinds of
             // file must be readable by it.
             FilterName = "Anemometer(*.ane)|*.ane|Excel(*.xls)|*.xls";
             ImportFunc(); 
         }        
-        private void pictureBoxClear_Click(object sender, EventArgs e)
+        private void btClear_Click(object sender, EventArgs e)
         {
             ClearBuffer();
             labelWing.Text = "0.00";
@@ -794,9 +794,9 @@ namespace AnemometerApplication
         /// <summary>
         /// 公司信息
         /// </summary>        
-        private void toolStripMenuItem3_Click(object sender, EventArgs e)
+        private void settingtToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Same steps as pictureBoxConfig_Click, sharing ImformationForm and its single
+            // Same steps as btConfig_Click, sharing ImformationForm and its single
             // FormClosing subscription. A change to one must be made in the other.
             if (ImformationForm == null || ImformationForm.IsDisposed)
             {

@@ -329,7 +329,7 @@ namespace AnemometerApplication
             dataGridView.Rows[RowIndex].Cells[4].Value = Area.ToString() + UnitArea[Unitv22];
             dataGridView.Rows[RowIndex].Cells[5].Value = Direction[DAngle] + Angle.ToString() + "°";
             // Time and date are filled only once recording has started, that is, after
-            // toolStripButtonRT_Click sets RecodeFlag.
+            // btStartTimer_Click sets RecodeFlag.
             if (RecodeFlag)
             {
                 dataGridView.Rows[RowIndex].Cells[6].Value = X;
@@ -367,7 +367,7 @@ namespace AnemometerApplication
                 }
             }
         }
-        private void toolStripButtonRT_Click(object sender, EventArgs e)
+        private void btStartTimer_Click(object sender, EventArgs e)
         {
             try
             {
@@ -421,7 +421,7 @@ namespace AnemometerApplication
                     if (checkBoxZoom1.Checked) checkBoxZoom1.Checked = false;
                     if (checkBoxZoom3.Checked) checkBoxZoom3.Checked = false;
                     // The zoom checkboxes stay disabled for the whole recording and are re-enabled
-                    // only in pictureBoxStop_Click.
+                    // only in btStop_Click.
                     checkBoxZoom1.Enabled = false;
                     checkBoxZoom3.Enabled = false;
                 }
@@ -451,13 +451,13 @@ namespace AnemometerApplication
             catch (Exception EX)
             {
                 // Measuring stops as Stop does, so a failing send shows one message, not one a tick.
-                pictureBoxStop_Click(sender, e);
+                btStop_Click(sender, e);
                 MessageBox.Show(EX.Message);
             }
         }
 
 
-        private void pictureBoxStop_Click(object sender, EventArgs e)
+        private void btStop_Click(object sender, EventArgs e)
         {
             timerSend.Stop();
             timerSend.Enabled = false;
@@ -496,7 +496,7 @@ namespace AnemometerApplication
             startPageToolStripMenuItem.Enabled = true;
         }
 
-        private void pictureBoxQuit_Click(object sender, EventArgs e)
+        private void btQuit_Click(object sender, EventArgs e)
         {
             // Close goes through Form1_FormClosing, so the unsaved-data prompt still applies.
             Close();

@@ -213,7 +213,7 @@ namespace AnemometerApplication
         private void printview_Click(object sender, EventArgs e)
         {
             PrintDocument document = new PrintDocument();
-            document.PrintPage += new PrintPageEventHandler(this.printDocument1_PrintPage);
+            document.PrintPage += new PrintPageEventHandler(this.printview_PrintPage);
             PrintPreviewDialog dialog = new PrintPreviewDialog();
             // When the printer offers no A4 size, the document keeps its default paper size.
             foreach (PaperSize size in document.PrinterSettings.PaperSizes)
@@ -289,7 +289,7 @@ namespace AnemometerApplication
         /// Preview page handler. It uses a taller canvas factor and keeps the full form width, and
         /// it shows no success message.
         /// </summary>
-        private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
+        private void printview_PrintPage(object sender, PrintPageEventArgs e)
         {
             try
             {
